@@ -1,0 +1,7 @@
+namespace Configuration.Generator;
+
+public enum FamilyAddOnType
+{
+    Spec,
+    Exp,
+}

@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Configuration.Generator.Extensions;
+
+public static class CollectionExtensions
+{
+    public static ICollection<T[]> Split<T>(this IEnumerable<T> enumerable, int chunkSize)
+    {
+        T[] rawArray = enumerable.ToArray();
+        int count = rawArray.Length / chunkSize;
+        var splittedCollection = new System.Collections.ObjectModel.Collection<T[]>();
+
+        int parentLoopCounter = 0;
+        for (int i = 0; i < count; i++)
+        {
+            T[] newArray = new T[chunkSize];
+            for (int j = 0; j < chunkSize; j++)
+            {
+                newArray[j] = rawArray[parentLoopCounter];
+                parentLoopCounter++;
+            }
+
+            splittedCollection.Add(newArray);
+        }
+
+        return splittedCollection;
+    }
+
+    public static void AddIfNew<T>(this ICollection<T> baseCollection, IEnumerable<T> newCollection)
+    {
+        foreach (T item in newCollection)
+        {
+            if (!baseCollection.Contains(item))
+            {
+                baseCollection.Add(item);
+            }
+        }
+    }
+
+    public static void Replace<T>(this IList<T> list, T objectToReplace, T replacement)
+    {
+        int i = list.IndexOf(objectToReplace);
+        list[i] = replacement;
+    }
+}

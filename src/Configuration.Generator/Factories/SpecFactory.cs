@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using Configuration.Generator.Exceptions;
+using Configuration.Generator.Models;
+
+namespace Configuration.Generator.Factories;
+
+public class SpecFactory : ISpecFactory
+{
+    private readonly IXElementParser _configurationElementFactory;
+
+    public SpecFactory(IXElementParser configurationElementFactory)
+    {
+        _configurationElementFactory = configurationElementFactory ?? throw new System.ArgumentNullException(nameof(configurationElementFactory));
+    }
+
+    public List<Spec> BuildSpecs(ICollection<XElement> specElements, List<SpecFile> specFiles)
+    {
+        List<Spec> specs = new List<Spec>(specElements.Count);
+
+        foreach (XElement specElement in specElements)
+        {
+            //Spec id number and patch numbers
+            int id = _configurationElementFactory.ParseIntStrict(specElement, "Id");
+            var patchNoString = _configurationElementFactory.ParseAttributeLoose(specElement, "PatchNo");
+            if (!string.IsNullOrWhiteSpace(patchNoString))
+            {
+                if (!int.TryParse(patchNoString, out int patchNo))
+                    throw new InvalidConfigurationException($"Unable to parse patchNo.", specElement);
+
+                var specFile = specFiles.FirstOrDefault(x => x.Id == id);
+                if (specFile == null)
+                    throw new InvalidConfigurationException($"Unable to find spec id({id}) configuration file");
+
+                var specPatch = specFile.Patches.FirstOrDefault(x => x.No == patchNo);
+                if (specPatch == null)
+                    throw new InvalidConfigurationException($"Unable to find spec id({id}) patch({patchNo})");
+                
+                var spec2 = new Spec(specElement, specPatch.AddItems, specPatch.RemoveItems, specPatch.ModifyItems)
+                {
+                    Id = id,
+                    PatchNo = patchNo,
+                };
+
+                specs.Add(spec2);
+            }
+        }
+
+        return specs;
+    }
+}

@@ -1,0 +1,6 @@
+namespace Configuration.Generator.Shared.XmlModels.UiControls
+{
+  public class BitMask : UiControl
+  {
+  }
+}

@@ -1,0 +1,8 @@
+using System.Xml.Serialization;
+
+namespace Configuration.Generator.Shared.XmlModels.UiControls
+{
+  public class CustomIoTable : UiControl
+  {
+  }
+}

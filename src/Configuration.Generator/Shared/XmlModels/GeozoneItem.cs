@@ -1,0 +1,7 @@
+using System.Xml.Serialization;
+
+namespace Configuration.Generator.Shared.XmlModels;
+
+public sealed class GeozoneItem : UiControl
+{
+}

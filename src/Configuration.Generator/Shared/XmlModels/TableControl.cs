@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using Configuration.Generator.Shared.XmlModels.UiControls;
+
+namespace Configuration.Generator.Shared.XmlModels;
+
+[XmlRoot]
+public sealed class TableControl : UiControl
+{
+  [XmlAttribute]
+  public int PresetId { get; set; }
+
+  [XmlElement(ElementName = "Column")]
+  public List<TableControlColumn> Columns { get; set; }
+}
+
+public sealed class TableControlColumn
+{
+  [XmlAttribute]
+  public string Name { get; set; }
+
+  [XmlElement(ElementName = "UiControl", Type = typeof(UiControl))]
+  [XmlElement(ElementName = "Collection", Type = typeof(Collection))]
+  [XmlElement(ElementName = "GroupBox", Type = typeof(GroupBox))]
+  [XmlElement(ElementName = "PrioritySwitch", Type = typeof(PrioritySwitch))]
+  [XmlElement(ElementName = "TableLabel", Type = typeof(TableLabel))]
+  [XmlElement(ElementName = "CustomIoTable", Type = typeof(CustomIoTable))]
+  [XmlElement(ElementName = "FileTransfer", Type = typeof(FileTransfer))]
+  [XmlElement(ElementName = "CanConfiguration", Type = typeof(CanConfiguration))]
+  [XmlElement(ElementName = "Group", Type = typeof(Group))]
+  [XmlElement(ElementName = "TextBoxMasked", Type = typeof(TextBoxMasked))]
+  [XmlElement(ElementName = "BitMask", Type = typeof(BitMask))]
+  [XmlElement(ElementName = "DropDownList", Type = typeof(DropDownList))]
+  [XmlElement(ElementName = "List", Type = typeof(List))]
+  [XmlElement(ElementName = "Lls", Type = typeof(Lls))]
+  [XmlElement(ElementName = "NumberInput", Type = typeof(NumberInput))]
+  [XmlElement(ElementName = "Mac", Type = typeof(Mac))]
+  [XmlElement(ElementName = "Pin", Type = typeof(Pin))]
+  [XmlElement(ElementName = "TextBox", Type = typeof(TextBox))]
+  [XmlElement(ElementName = "TabGroup", Type = typeof(TabGroup))]
+  [XmlElement(ElementName = "TableControl", Type = typeof(TableControl))]
+  [XmlElement(ElementName = "EcoCalculator", Type = typeof(Calculators.EcoDrivingCalculator.CalculatorModel))]
+  [XmlElement(ElementName = "CustomButton", Type = typeof(ButtonModel))]
+  [XmlElement(ElementName = "RangeSlider", Type = typeof(RangeSlider.RangeSliderModel))]
+  [XmlElement(ElementName = "Empty", Type = typeof(Empty))]
+  public List<UiControl> UiControls { get; set; }
+}

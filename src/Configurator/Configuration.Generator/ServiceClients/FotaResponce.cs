@@ -1,0 +1,6 @@
+namespace Configuration.Generator.ServiceClients;
+
+public class FotaResponce
+{
+    public string Message { get; set; }
+}

@@ -1,0 +1,8 @@
+namespace Configuration.Generator.Enums
+{
+    public enum Orientation
+    {
+        Horizontal,
+        Vertical
+    }
+}

@@ -1,0 +1,9 @@
+namespace Configuration.Generator.Enums
+{
+    public enum TextWrapping
+    {
+        WrapWithOverflow,
+        NoWrap,
+        Wrap
+    }
+}

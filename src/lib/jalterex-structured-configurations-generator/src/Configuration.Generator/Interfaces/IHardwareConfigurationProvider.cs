@@ -1,0 +1,9 @@
+using System.IO;
+
+namespace Configuration.Generator
+{
+    public interface IHardwareConfigurationProvider
+    {
+        HardwareVersionTypes GetSerializedHardwareTypes(Stream stream);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Configuration.Generator.Interpreters
+{
+    public interface IHardwareVersionInterpreter
+    {
+        ICollection<string> ParseHardwareVersions(string pattern);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Configuration.Generator.Shared.XmlModels.Enums
+{
+    public enum VisibleFor
+    {
+        All,
+        IoItem,
+        CustomScenario
+    }
+}
