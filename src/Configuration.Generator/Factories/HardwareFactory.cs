@@ -45,8 +45,8 @@ public class HardwareFactory : IHardwareFactory
             List<XElement> specElements = _configurationElementFactory.ParseElements(hardwareElement, "Spec");
             List<XElement> expElements = _configurationElementFactory.ParseElements(hardwareElement, "Exp");
 
-            List<Spec> specs = _specFactory.BuildSpecs(specElements, specFiles);
-            List<Spec> exp = _specFactory.BuildSpecs(expElements, expFiles);
+            List<Models.Spec> specs = _specFactory.BuildSpecs(specElements, specFiles);
+            List<Models.Spec> exp = _specFactory.BuildSpecs(expElements, expFiles);
 
             Hardware hardware = new Hardware(hardwareElement, addItems, removeItems, modifyItems)
             {

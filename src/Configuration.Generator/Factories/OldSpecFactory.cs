@@ -13,9 +13,9 @@ public class OldSpecFactory : ISpecFactory
         _configurationElementFactory = configurationElementFactory ?? throw new System.ArgumentNullException(nameof(configurationElementFactory));
     }
 
-    public List<Spec> BuildSpecs(ICollection<XElement> specElements, List<SpecFile> specFiles)
+    public List<Models.Spec> BuildSpecs(ICollection<XElement> specElements, List<SpecFile> specFiles)
     {
-        List<Spec> specs = new List<Spec>(specElements.Count);
+        List<Models.Spec> specs = new List<Models.Spec>(specElements.Count);
 
         foreach (XElement specElement in specElements)
         {
@@ -27,7 +27,7 @@ public class OldSpecFactory : ISpecFactory
             List<XElement> removeItems = _configurationElementFactory.ParseElementsElements(specElement, "Remove", "Item");
             List<XElement> modifyItems = _configurationElementFactory.ParseElementsElements(specElement, "Modify", "Item");
 
-            Spec spec = new Spec(specElement, addItems, removeItems, modifyItems)
+            Models.Spec spec = new Models.Spec(specElement, addItems, removeItems, modifyItems)
             {
                 Id = id
             };

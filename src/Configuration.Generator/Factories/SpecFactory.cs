@@ -15,9 +15,9 @@ public class SpecFactory : ISpecFactory
         _configurationElementFactory = configurationElementFactory ?? throw new System.ArgumentNullException(nameof(configurationElementFactory));
     }
 
-    public List<Spec> BuildSpecs(ICollection<XElement> specElements, List<SpecFile> specFiles)
+    public List<Models.Spec> BuildSpecs(ICollection<XElement> specElements, List<SpecFile> specFiles)
     {
-        List<Spec> specs = new List<Spec>(specElements.Count);
+        List<Models.Spec> specs = new List<Models.Spec>(specElements.Count);
 
         foreach (XElement specElement in specElements)
         {
@@ -37,7 +37,7 @@ public class SpecFactory : ISpecFactory
                 if (specPatch == null)
                     throw new InvalidConfigurationException($"Unable to find spec id({id}) patch({patchNo})");
                 
-                var spec2 = new Spec(specElement, specPatch.AddItems, specPatch.RemoveItems, specPatch.ModifyItems)
+                var spec2 = new Models.Spec(specElement, specPatch.AddItems, specPatch.RemoveItems, specPatch.ModifyItems)
                 {
                     Id = id,
                     PatchNo = patchNo,

@@ -8,7 +8,6 @@ using Configuration.Generator.Shared;
 using Configuration.Generator.Shared.Services;
 using Configuration.Generator.Shared.XmlModels;
 using Configuration.Generator.Spec;
-using Configuration.Generator.XsdGenerator.Models;
 using Configuration.Generator.Utilities;
 using Configuration.Generator.Exceptions;
 using Configuration.Generator.Validation;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Configuration.Generator.Models;
 using Configuration.Generator.Exceptions;
 using Configuration.Generator.Shared.XmlModels;
 using Configuration.Generator.Shared.Services;
@@ -53,7 +52,7 @@ namespace Configuration.Generator.Shared.Filters
             return result;
         }
 
-        public bool SoftwaresContainHardware(ISoftware[] softwares, string hardwareVersion, int offset)
+        public bool SoftwaresContainHardware(Models.ISoftware[] softwares, string hardwareVersion, int offset)
         {
             for (int i = offset; i < softwares.Length; i++)
             {

@@ -2,7 +2,7 @@ using System.Xml.Serialization;
 
 namespace Configuration.Generator.Shared.XmlModels.Calculators.EcoDrivingCalculator;
 
-public class EcoDrivingParameters : Jalterex.WPF.Base.Model
+public class EcoDrivingParameters : Teltonika.WPF.Base.Model
 {
     [XmlAttribute("DefaultTransmissionType")]
     public int TransmissionType { get; set; }

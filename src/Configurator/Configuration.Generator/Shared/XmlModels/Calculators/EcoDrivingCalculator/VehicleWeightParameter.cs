@@ -2,7 +2,7 @@ using System.Xml.Serialization;
 
 namespace Configuration.Generator.Shared.XmlModels.Calculators.EcoDrivingCalculator;
 
-public class VehicleWeightParameter : Jalterex.WPF.Base.Model
+public class VehicleWeightParameter : Teltonika.WPF.Base.Model
 {
     [XmlAttribute("DefaultWeight")]
     public int Weight { get; set; }

@@ -2,6 +2,7 @@ namespace Configuration.Generator.Enums
 {
     public enum TextWrapping
     {
+        NotSet,
         WrapWithOverflow,
         NoWrap,
         Wrap
