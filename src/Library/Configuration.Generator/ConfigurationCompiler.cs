@@ -235,7 +235,7 @@ public class ConfigurationCompiler : IConfigurationCompiler
 
             foreach (XElement? target in guidElements.Where(element => (string?)element.Attribute("Guid") == modifyElementGuid))
             {
-                ModifyTargetElements(target, modifyElements);
+                ModifyTargetElements(target, [modifyItem]);
             }
         }
     }
