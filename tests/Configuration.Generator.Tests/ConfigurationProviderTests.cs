@@ -5,6 +5,7 @@ using Configuration.Generator.Shared.XmlModels;
 namespace Configuration.Generator.Tests;
 
 /// <summary>The provider's jobs on the sample family FMB, wired as the host wires them.</summary>
+[Collection("Registry")]
 public class ConfigurationProviderTests
 {
     private static FamilySettings FolderFamily => Host.FamilyFromFolder(Path.Combine(AppContext.BaseDirectory, "Configurations", "FMB"));
@@ -71,8 +72,27 @@ public class ConfigurationProviderTests
         Assert.Equal("1.0", provider.GetSupportedConfigurationVersion(new Version(1, 0, 5), "FMB120", 1).Value.SoftwareVersion);
         Assert.Equal("1.1", provider.GetSupportedConfigurationVersion(new Version(1, 5), "FMB120", 1).Value.SoftwareVersion);
         Assert.Equal("FMB920", provider.GetSupportedConfigurationVersion(new Version(1, 1), "FMB:7", 1).Value.FmType);
-        Assert.Equal("No supported configurations were found.",
-            provider.GetSupportedConfigurationVersion(new Version(1, 1), "XYZ:1", 1).Error);
+    }
+
+    [Theory]
+    [InlineData("", "1.1", 1, "Device did not provide either lowest configuration version or it's hardware version.")]
+    [InlineData("FMB120", "1.1", 2, "Device usage is restricted. Could not find spec Id: 2")]
+    [InlineData("XYZ:1", "1.1", 1, "No supported configurations were found.")]
+    [InlineData("FMB:5", "1.0", 1, "No supported configurations were found.")]
+    public void GetSupportedConfigurationVersion_Refuses(string hardware, string firmware, int specId, string error)
+    {
+        var result = Initialized(FolderFamily).GetSupportedConfigurationVersion(Version.Parse(firmware), hardware, specId);
+
+        Assert.Equal(error, result.Error);
+    }
+
+    [Fact]
+    public void SetCurrentConfigurationByIdentity_WithUnknownIdentitySelectsAnEmptyConfiguration()
+    {
+        var provider = Initialized(FolderFamily);
+
+        Assert.True(provider.SetCurrentConfigurationByIdentity(Guid.NewGuid(), new FwHwFeatures(), new HardwareInformation()).IsSuccess);
+        Assert.Empty(provider.Provide().Value.ViewConfigurations);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using Configuration.Generator.Exceptions;
 using Configuration.Generator.Interpreters;
 
 namespace Configuration.Generator.Tests;
@@ -10,5 +11,13 @@ public class HardwareVersionInterpreterTests
         var versions = new HardwareVersionInterpreter().ParseHardwareVersions("FMB:[1-3] FMC:7");
 
         Assert.Equal(["FMB:1", "FMB:2", "FMB:3", "FMC:7"], versions);
+    }
+
+    [Theory]
+    [InlineData("FMB")]
+    [InlineData("FMB:[3-1]")]
+    public void ParseHardwareVersions_RefusesInvalidPatterns(string pattern)
+    {
+        Assert.Throws<InvalidConfigurationException>(() => new HardwareVersionInterpreter().ParseHardwareVersions(pattern));
     }
 }
