@@ -10,11 +10,11 @@ public class ConfigurationProviderTests
 {
     private static FamilySettings FolderFamily => Host.FamilyFromFolder(Path.Combine(AppContext.BaseDirectory, "Configurations", "FMB"));
 
-    private static IConfigurationProvider Initialized(FamilySettings family, int allowedSpec = 0)
+    private static IConfigurationProvider Initialized(FamilySettings family, int allowedSpec = 0, bool inheritance = false)
     {
         var extensionsService = new ExtensionsService();
         extensionsService.SetAllowedKey(allowedSpec);
-        var provider = Host.CreateProvider(new HostSettings(false, family), extensionsService);
+        var provider = Host.CreateProvider(new HostSettings(inheritance, family), extensionsService);
         provider.InitializeExistingConfigurations();
         return provider;
     }
@@ -72,6 +72,16 @@ public class ConfigurationProviderTests
         Assert.Equal("1.0", provider.GetSupportedConfigurationVersion(new Version(1, 0, 5), "FMB120", 1).Value.SoftwareVersion);
         Assert.Equal("1.1", provider.GetSupportedConfigurationVersion(new Version(1, 5), "FMB120", 1).Value.SoftwareVersion);
         Assert.Equal("FMB920", provider.GetSupportedConfigurationVersion(new Version(1, 1), "FMB:7", 1).Value.FmType);
+    }
+
+    [Theory]
+    [InlineData(false, new[] { 1001, 1002 })]
+    [InlineData(true, new[] { 1001, 1002, 1900 })]
+    public void SetCurrentConfigurationByIdentity_WithInheritanceTakesTheExtendedHardwaresItems(bool inheritance, int[] controls)
+    {
+        var configuration = Compile(Initialized(FolderFamily, inheritance: inheritance), "FMB:5", "1.1", 1);
+
+        Assert.Equal(controls, Controls(configuration, "System"));
     }
 
     [Theory]
