@@ -106,6 +106,15 @@ public class ConfigurationProviderTests
     }
 
     [Fact]
+    public void SetCurrentConfigurationByIdentity_TemplateRemovalDoesNotCarryIntoTheNextCompile()
+    {
+        var provider = Initialized(FolderFamily);
+
+        Assert.Null(Compile(provider, "FMB120", "1.1", 1).IoConfigurations.Single().IoItems.Single().OperandUiControl);
+        Assert.Equal(50001, Compile(provider, "FMB120", "1.0", 1).IoConfigurations.Single().IoItems.Single().OperandUiControl.ParameterId);
+    }
+
+    [Fact]
     public void SetCurrentConfigurationByIdentity_CompilesChainHardwareAndSpec()
     {
         var provider = Initialized(FolderFamily, allowedSpec: 2);

@@ -251,7 +251,7 @@ public class ConfigurationProvider : IConfigurationProvider
         var listsDoc = family.Documents.ListsDoc;
 
         var baseExtension = _baseExtensionFactory.BuildBaseExtension(baseExtensionDoc.Root, family.Documents.SpecFiles, family.Documents.ExpFiles);
-        var templatesDoc = family.Documents.TemplatesDoc;
+        var templatesDoc = new XDocument(family.Documents.TemplatesDoc);
 
         var hardwareVersion2 = hardwareVersion.Version;
         var attributeListToBeFiltered = hardwareVersion.ParseAttributes();
