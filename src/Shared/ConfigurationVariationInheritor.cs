@@ -131,7 +131,10 @@ public class ConfigurationVariationInheritor : IConfigurationVariationInheritor
                         var newHardware = new Hardware(
                             newVersion,
                             hardware.FmType,
-                            hardware.Specs.ToList());
+                            hardware.Specs.ToList())
+                        {
+                            Extends = hardware.Extends
+                        };
 
                         denormalized.Add(newHardware);
                     }

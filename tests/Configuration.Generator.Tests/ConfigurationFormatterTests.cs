@@ -10,7 +10,7 @@ public class ConfigurationFormatterTests
     private readonly XElement _collections = XElement.Parse("""
         <Collections>
           <CollectionConfiguration Name="Sources" Mask="1">
-            <CollectionItem Value="0" /><CollectionItem Value="1" HWAttribute="BT" />
+            <CollectionItem Value="0" /><CollectionItem Value="1" HWAttribute="BT" /><CollectionItem Value="2" />
           </CollectionConfiguration>
         </Collections>
         """);
@@ -36,11 +36,13 @@ public class ConfigurationFormatterTests
     }
 
     [Theory]
-    [InlineData("", "1")]
-    [InlineData("BT", "3")]
-    public void MatchAndAddElements_CorrectsAMaskedDefaultToTheSupportedBits(string hwAttributes, string expectedDefault)
+    [InlineData("", "3", "1")]
+    [InlineData("BT", "3", "3")]
+    [InlineData("", "6", "4")]
+    [InlineData("", "2", "1")]
+    public void MatchAndAddElements_CorrectsAMaskedDefaultToTheSupportedBits(string hwAttributes, string defaultValue, string expectedDefault)
     {
-        var control = XElement.Parse("""<UiControl Collection="Sources" Default="3" />""");
+        var control = XElement.Parse($"""<UiControl Collection="Sources" Default="{defaultValue}" />""");
         var dictionary = _formatter.ParseChildrenToDictionary(_collections, "CollectionConfiguration", "Name");
 
         _formatter.MatchAndAddElements([control], dictionary, "Collection", hwAttributes.Split(',', StringSplitOptions.RemoveEmptyEntries).ToList());

@@ -62,7 +62,7 @@ public class ConfigurationParserTests
         var fromFiles = new SpecFactory(ElementParser).BuildSpecs(element.Elements().ToList(), [specFile]);
         var inline = new OldSpecFactory(ElementParser).BuildSpecs(element.Elements().ToList(), []);
 
-        Assert.Equal([(2, 1)], fromFiles.Select(s => (s.Id, s.AddItems.Count)));
+        Assert.Equal([(2, 1), (3, 1)], fromFiles.Select(s => (s.Id, s.AddItems.Count)));
         Assert.Equal([(2, 0), (3, 1)], inline.Select(s => (s.Id, s.AddItems.Count)));
         Assert.Throws<InvalidConfigurationException>(() => new SpecFactory(ElementParser).BuildSpecs(element.Elements().ToList(), []));
     }

@@ -129,7 +129,9 @@ public class ConfigurationProviderTests
         var ignition = configuration.ViewConfigurations[0].UiControls[0];
         Assert.Equal("https://wiki.example.com/FMB120/System_settings", ignition.WikiUrl);
         Assert.All(ignition.CollectionConfiguration.CollectionItems, item => Assert.True(item.Visible));
-        Assert.Equal("AuthorizedNumbers", configuration.ViewConfigurations[2].UiControls[0].ListConfiguration.Name);
+        Assert.Equal("2", ignition.CollectionConfiguration.CollectionItems[1].SpecId);
+        var list = configuration.ViewConfigurations[2].UiControls[0].ListConfiguration;
+        Assert.Equal(("AuthorizedNumbers", double.MinValue, double.MaxValue), (list.Name, list.Min, list.Max));
         Assert.Equal("UpdateConfiguration", provider.GetUpdateConfigurationXDocument()!.Root!.Name.LocalName);
 
         var ioItems = Compile(provider, "FMB:3", "1.1", 1).IoConfigurations.Single().IoItems;

@@ -23,6 +23,12 @@ public class UtilitiesTests
     }
 
     [Fact]
+    public void Split_KeepsTheShorterLastChunk()
+    {
+        Assert.Equal([[1, 2, 3], [4, 5, 6], [7]], Enumerable.Range(1, 7).Split(3));
+    }
+
+    [Fact]
     public void FwHwFeatures_TracksEnabledFeatureIds()
     {
         var features = new FwHwFeatures();

@@ -22,7 +22,7 @@ public class VariationTests
     [Fact]
     public void GenerateConfigurationWithInheritance_InheritsSpecsAlongDiffForAndExtends()
     {
-        var extending = Hardware("FMB:5");
+        var extending = Hardware("FMB:[5-6]");
         extending.Extends = "FMB:1";
         List<Software> softwares =
         [
@@ -31,13 +31,16 @@ public class VariationTests
             Software("2.0", null, Hardware("FMB:1")),
         ];
 
-        new ConfigurationVariationInheritor(new HardwareVersionInterpreter()).GenerateConfigurationWithInheritance(softwares);
+        var inheritor = new ConfigurationVariationInheritor(new HardwareVersionInterpreter());
+        inheritor.DenormalizeHardwares(softwares);
+        inheritor.GenerateConfigurationWithInheritance(softwares);
 
         string Specs(int software, string hardware) =>
             string.Join(",", softwares[software].Hardwares.Single(h => h.Version == hardware).Specs.Select(s => s.Id));
         Assert.Equal("3,2", Specs(1, "FMB:1"));
         Assert.Equal("4", Specs(1, "FMB:2"));
         Assert.Equal("3,2", Specs(1, "FMB:5"));
+        Assert.Equal("3,2", Specs(1, "FMB:6"));
         Assert.Equal("", Specs(2, "FMB:1"));
     }
 

@@ -178,7 +178,7 @@ namespace Configuration.Generator
             }
 
             var minDescendantValue = validDescendants.Min(entry => entry.DescendantValue);
-            var correctedValue = defaultValue & 1 << minDescendantValue;
+            var correctedValue = maxDefaultValue != 0 ? maxDefaultValue : 1 << minDescendantValue;
             correctedDefaultValue = $"{correctedValue}";
             var shouldChange = correctedValue != defaultValue;
             Log.Debug($"TryCorrectDefaultToMatchSupportedHw({maskElement.Attribute("Name")}, defaultValue:{defaultValue}) -> default should change: {shouldChange}," +

@@ -8,14 +8,14 @@ public static class CollectionExtensions
     public static ICollection<T[]> Split<T>(this IEnumerable<T> enumerable, int chunkSize)
     {
         T[] rawArray = enumerable.ToArray();
-        int count = rawArray.Length / chunkSize;
+        int count = (rawArray.Length + chunkSize - 1) / chunkSize;
         var splittedCollection = new System.Collections.ObjectModel.Collection<T[]>();
 
         int parentLoopCounter = 0;
         for (int i = 0; i < count; i++)
         {
-            T[] newArray = new T[chunkSize];
-            for (int j = 0; j < chunkSize; j++)
+            T[] newArray = new T[Math.Min(chunkSize, rawArray.Length - parentLoopCounter)];
+            for (int j = 0; j < newArray.Length; j++)
             {
                 newArray[j] = rawArray[parentLoopCounter];
                 parentLoopCounter++;

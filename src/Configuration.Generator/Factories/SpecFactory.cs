@@ -45,6 +45,10 @@ public class SpecFactory : ISpecFactory
 
                 specs.Add(spec2);
             }
+            else
+            {
+                specs.AddRange(new OldSpecFactory(_configurationElementFactory).BuildSpecs([specElement], specFiles));
+            }
         }
 
         return specs;

@@ -247,7 +247,7 @@ public class ConfigurationProvider : IConfigurationProvider
 
         var baseDocumentCopy = new XDocument(family.Documents.BaseDoc);
         var baseExtensionDoc = family.Documents.BaseExtensionDoc;
-        var collectionsDoc = family.Documents.CollectionsDoc;
+        var collectionsDoc = new XDocument(family.Documents.CollectionsDoc);
         var listsDoc = family.Documents.ListsDoc;
 
         var baseExtension = _baseExtensionFactory.BuildBaseExtension(baseExtensionDoc.Root, family.Documents.SpecFiles, family.Documents.ExpFiles);

@@ -36,7 +36,7 @@ public sealed class CollectionItem
     [XmlAttribute] public string EnableDependOn { get; set; }
     [XmlAttribute] public bool ClearOnDisable { get; set; }
     [XmlAttribute] public string VisibilityDependOnValues { get; set; }
-    [XmlAttribute] public string SpecId { get; }
+    [XmlAttribute] public string SpecId { get; set; }
     [XmlAttribute] public string RemovedFromSpecs { get; set; }
     [XmlAttribute] public string OnlyForSpecs { get; set; }
     [XmlAttribute] public bool Visible { get; set; } = true;

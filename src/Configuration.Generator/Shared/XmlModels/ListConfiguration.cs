@@ -17,6 +17,8 @@ public sealed class ListConfiguration
     {
         ItemsInColumn = DefaultItemsInColumn;
         TextMaxLength = DefaultTextMaxLength;
+        Min = double.MinValue;
+        Max = double.MaxValue;
     }
 
     [XmlAttribute] public string Name { get; set; }
