@@ -60,8 +60,14 @@ static int Generate(string family, string hardware, string firmware, string[] op
     var hardwareInformation = new HardwareInformation();
     hardwareInformation.Set((Option("--options") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries));
 
-    provider.SetCurrentConfigurationByIdentity(supported.Value.Identity, features, hardwareInformation, Option("--customer") ?? "");
-    var configuration = provider.Provide().Value;
+    var selected = provider.SetCurrentConfigurationByIdentity(supported.Value.Identity, features, hardwareInformation, Option("--customer") ?? "");
+    var provided = provider.Provide();
+    if (selected.IsFailure || provided.IsFailure)
+    {
+        return Fail("Refused: " + (selected.IsFailure ? selected.Error : provided.Error));
+    }
+
+    var configuration = provided.Value;
 
     Console.WriteLine($"Configuration {configuration.Version} for {configuration.HwVersion} ({configuration.FmType}): {configuration.Title}, spec {configuration.SpecId}");
     foreach (var view in configuration.ViewConfigurations)

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Xml.Serialization;
+using Configuration.Generator.Exceptions;
 using FMB.Portation;
 using NLog;
 
@@ -16,6 +17,7 @@ public class HardwareConfigurationProvider : IHardwareConfigurationProvider
 		if (!serializer.CanDeserialize(reader))
 		{
 			Log.Error("Cannot deserialize HardwareVersionTypes. Xml not valid.");
+			throw new InvalidConfigurationException("Cannot deserialize HardwareVersionTypes. Xml not valid.");
 		}
 		return (HardwareVersionTypes) serializer.Deserialize(reader);
 	}

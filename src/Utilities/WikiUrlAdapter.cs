@@ -9,7 +9,7 @@ public static class WikiUrlAdapter
     {
         var deviceType = Path.GetFileName(fmTypeUrl) + "_";
         if (wikiUrl.Contains("FMB001", StringComparison.OrdinalIgnoreCase) || wikiUrl.Contains("FMB120", StringComparison.OrdinalIgnoreCase))
-            return wikiUrl.Replace("FMB001_", deviceType).Replace("FMB120_", deviceType);
+            return wikiUrl.Replace("FMB001_", deviceType, StringComparison.OrdinalIgnoreCase).Replace("FMB120_", deviceType, StringComparison.OrdinalIgnoreCase);
 
         var url = wikiUrl.Replace("{CurrentDeviceUrl}", fmTypeUrl);
         return url;

@@ -518,8 +518,7 @@ public class ConfigurationCompiler : IConfigurationCompiler
                 XElement[] doutListItems = geozone.Descendants("DoutList").ToArray();
                 if (doutListItems.Length != 0)
                 {
-                    XAttribute? itemsCount = doutListItems.Attributes("ItemsCount").FirstOrDefault();
-                    if (itemsCount != null)
+                    foreach (XAttribute itemsCount in doutListItems.Attributes("ItemsCount"))
                     {
                         itemsCount.Value = doutCount.ToString();
                     }

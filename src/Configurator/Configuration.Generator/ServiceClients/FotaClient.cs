@@ -139,16 +139,15 @@ namespace Configuration.Generator.ServiceClients
                 if (!response.IsSuccessStatusCode)
                 {
                     Logger.Debug($"Getting response from FOTA failed. Status code: {response.StatusCode}");
-                    var stream = await response.Content.ReadAsStreamAsync(ct);
+                    var body = await response.Content.ReadAsStringAsync(ct);
                     try
                     {
-                        var fotaResponce = await JsonSerializer.DeserializeAsync<FotaResponce>(stream, JsonOptions, ct);
+                        var fotaResponce = JsonSerializer.Deserialize<FotaResponce>(body, JsonOptions);
                         return Result.Fail<HttpContent>(fotaResponce.Message);
                     }
                     catch
                     {
-                        using var reader = new System.IO.StreamReader(stream);
-                        return Result.Fail<HttpContent>($"{response.StatusCode} {reader.ReadToEnd()}");
+                        return Result.Fail<HttpContent>($"{response.StatusCode} {body}");
                     }
                 }
                 return Result.Ok(response.Content);
