@@ -17,23 +17,23 @@ public class ConfigurationVariationGenerator : IConfigurationVariationGenerator
 {
     private static readonly Logger Log = LogManager.GetCurrentClassLogger();
     private readonly IConfigurationFilter _configurationFilter;
-    private readonly IConfigurationVariationInheritor _configurationGenerator;
+    private readonly IConfigurationVariationInheritor _configurationVariationInheritor;
     private readonly IConfigurationMapper _configurationMapper;
     private readonly IHardwareConfigurationProvider _hardwareConfigurationProvider;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="ConfigurationVariationGenerator"/> class.
     /// </summary>
-    /// <param name="configurationGenerator">The configuration generator used for generating configuration variations.</param>
+    /// <param name="configurationVariationInheritor">The configuration variation inheritor used for generating configuration variations.</param>
     /// <param name="hardwareConfigurationProvider">The hardware configuration provider.</param>
     /// <param name="configurationMapper">The configuration mapper.</param>
     public ConfigurationVariationGenerator(
-        IConfigurationVariationInheritor configurationGenerator,
+        IConfigurationVariationInheritor configurationVariationInheritor,
         IHardwareConfigurationProvider hardwareConfigurationProvider,
         IConfigurationMapper configurationMapper,
         IConfigurationFilter configurationFilter)
     {
-        _configurationGenerator = configurationGenerator;
+        _configurationVariationInheritor = configurationVariationInheritor;
         _hardwareConfigurationProvider = hardwareConfigurationProvider;
         _configurationMapper = configurationMapper;
         _configurationFilter = configurationFilter;
@@ -60,7 +60,7 @@ public class ConfigurationVariationGenerator : IConfigurationVariationGenerator
         var baseDoc = FileStore.Instance.XmlDeserializeUnsafe<BaseExtensions>(baseExtension);
         if (denormalizeHardwares)
         {
-            _configurationGenerator.DenormalizeHardwares(baseDoc.Softwares);
+            _configurationVariationInheritor.DenormalizeHardwares(baseDoc.Softwares);
         }
 
         var serializedHardwareVersionTypes = _hardwareConfigurationProvider.GetSerializedHardwareTypes(hardwareDoc);
@@ -74,7 +74,7 @@ public class ConfigurationVariationGenerator : IConfigurationVariationGenerator
             .ToList();
 
         _configurationFilter.RemoveDuplicateSoftwares(orderedSoftwares);
-        _configurationGenerator.GenerateConfigurationWithInheritance(orderedSoftwares);
+        _configurationVariationInheritor.GenerateConfigurationWithInheritance(orderedSoftwares);
 
         if (!allowUnauthorizedSpecs)
         {

@@ -6,19 +6,19 @@ namespace Configuration.Generator.Factories;
 
 public class BaseExtensionFactory : IBaseExtensionFactory
 {
-    private readonly IXElementParser _configurationElementFactory;
+    private readonly IXElementParser _xElementParser;
     private readonly ISoftwareFactory _softwareFactory;
 
     public BaseExtensionFactory(ISoftwareFactory softwareFactory,
-        IXElementParser configurationElementFactory)
+        IXElementParser xElementParser)
     {
         _softwareFactory = softwareFactory;
-        _configurationElementFactory = configurationElementFactory;
+        _xElementParser = xElementParser;
     }
 
     public BaseExtension BuildBaseExtension(XElement baseExtensionsElement, List<SpecFile> specFiles, List<SpecFile> expFiles)
     {
-        List<XElement> softwareElements = _configurationElementFactory.ParseElements(baseExtensionsElement, "Software");
+        List<XElement> softwareElements = _xElementParser.ParseElements(baseExtensionsElement, "Software");
         var extensions = new BaseExtension(_softwareFactory.BuildSoftwares(softwareElements, specFiles, expFiles));
 
         return extensions;

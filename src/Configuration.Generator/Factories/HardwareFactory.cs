@@ -9,15 +9,15 @@ namespace Configuration.Generator.Factories;
 
 public class HardwareFactory : IHardwareFactory
 {
-    private readonly IXElementParser _configurationElementFactory;
+    private readonly IXElementParser _xElementParser;
     private readonly IHardwareVersionInterpreter _hardwareVersionInterpreter;
     private readonly ISpecFactory _specFactory;
 
     public HardwareFactory(ISpecFactory specFactory,
-        IXElementParser configurationElementFactory, IHardwareVersionInterpreter hardwareVersionInterpreter)
+        IXElementParser xElementParser, IHardwareVersionInterpreter hardwareVersionInterpreter)
     {
         _specFactory = specFactory;
-        _configurationElementFactory = configurationElementFactory;
+        _xElementParser = xElementParser;
         _hardwareVersionInterpreter = hardwareVersionInterpreter;
     }
 
@@ -27,23 +27,23 @@ public class HardwareFactory : IHardwareFactory
         foreach (XElement hardwareElement in hardwareElements)
         {
             //Parse hardware versions, these are ranges like EFM22:8, EFM20:[1-5], etc
-            var hardwareVersion = _configurationElementFactory.ParseAttributeStrict(hardwareElement, "Version");
+            var hardwareVersion = _xElementParser.ParseAttributeStrict(hardwareElement, "Version");
             var versions = _hardwareVersionInterpreter.ParseHardwareVersions(hardwareVersion);
 
-            var extendsVersion = _configurationElementFactory.ParseAttributeLoose(hardwareElement, "Extends");
+            var extendsVersion = _xElementParser.ParseAttributeLoose(hardwareElement, "Extends");
             if (extendsVersion != null && versions.Contains(extendsVersion))
             {
                 throw new InvalidConfigurationException($"Hardware version '{hardwareVersion}' contains the extend version '{extendsVersion}'.");
             }
             
             //Add, remove, modify items
-            List<XElement> addItems = _configurationElementFactory.ParseElementsElements(hardwareElement, "Add", "Item");
-            List<XElement> removeItems = _configurationElementFactory.ParseElementsElements(hardwareElement, "Remove", "Item");
-            List<XElement> modifyItems = _configurationElementFactory.ParseElementsElements(hardwareElement, "Modify", "Item");
+            List<XElement> addItems = _xElementParser.ParseElementsElements(hardwareElement, "Add", "Item");
+            List<XElement> removeItems = _xElementParser.ParseElementsElements(hardwareElement, "Remove", "Item");
+            List<XElement> modifyItems = _xElementParser.ParseElementsElements(hardwareElement, "Modify", "Item");
 
             //Create hardware
-            List<XElement> specElements = _configurationElementFactory.ParseElements(hardwareElement, "Spec");
-            List<XElement> expElements = _configurationElementFactory.ParseElements(hardwareElement, "Exp");
+            List<XElement> specElements = _xElementParser.ParseElements(hardwareElement, "Spec");
+            List<XElement> expElements = _xElementParser.ParseElements(hardwareElement, "Exp");
 
             List<Models.Spec> specs = _specFactory.BuildSpecs(specElements, specFiles);
             List<Models.Spec> exp = _specFactory.BuildSpecs(expElements, expFiles);

@@ -6,11 +6,11 @@ namespace Configuration.Generator.Factories;
 
 public class OldSpecFactory : ISpecFactory
 {
-    private readonly IXElementParser _configurationElementFactory;
+    private readonly IXElementParser _xElementParser;
 
-    public OldSpecFactory(IXElementParser configurationElementFactory)
+    public OldSpecFactory(IXElementParser xElementParser)
     {
-        _configurationElementFactory = configurationElementFactory ?? throw new System.ArgumentNullException(nameof(configurationElementFactory));
+        _xElementParser = xElementParser ?? throw new System.ArgumentNullException(nameof(xElementParser));
     }
 
     public List<Models.Spec> BuildSpecs(ICollection<XElement> specElements, List<SpecFile> specFiles)
@@ -20,12 +20,12 @@ public class OldSpecFactory : ISpecFactory
         foreach (XElement specElement in specElements)
         {
             //Spec id number
-            int id = _configurationElementFactory.ParseIntStrict(specElement, "Id");
+            int id = _xElementParser.ParseIntStrict(specElement, "Id");
 
             //Build specs
-            List<XElement> addItems = _configurationElementFactory.ParseElementsElements(specElement, "Add", "Item");
-            List<XElement> removeItems = _configurationElementFactory.ParseElementsElements(specElement, "Remove", "Item");
-            List<XElement> modifyItems = _configurationElementFactory.ParseElementsElements(specElement, "Modify", "Item");
+            List<XElement> addItems = _xElementParser.ParseElementsElements(specElement, "Add", "Item");
+            List<XElement> removeItems = _xElementParser.ParseElementsElements(specElement, "Remove", "Item");
+            List<XElement> modifyItems = _xElementParser.ParseElementsElements(specElement, "Modify", "Item");
 
             Models.Spec spec = new Models.Spec(specElement, addItems, removeItems, modifyItems)
             {

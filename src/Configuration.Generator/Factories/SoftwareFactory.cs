@@ -6,15 +6,15 @@ namespace Configuration.Generator.Factories;
 
 public class SoftwareFactory : ISoftwareFactory
 {
-    private readonly IXElementParser _configurationElementFactory;
+    private readonly IXElementParser _xElementParser;
     private readonly IHardwareFactory _hardwareFactory;
     private readonly ISpecFactory _specFactory;
 
     public SoftwareFactory(IHardwareFactory hardwareFactory,
-        IXElementParser configurationElementFactory, ISpecFactory specFactory)
+        IXElementParser xElementParser, ISpecFactory specFactory)
     {
         _hardwareFactory = hardwareFactory;
-        _configurationElementFactory = configurationElementFactory;
+        _xElementParser = xElementParser;
         _specFactory = specFactory;
     }
 
@@ -24,17 +24,17 @@ public class SoftwareFactory : ISoftwareFactory
 
         foreach (XElement softwareElement in softwareElements)
         {
-            var version = _configurationElementFactory.ParseVersionStrict(softwareElement, "Version");
-            var diffForVersion = _configurationElementFactory.ParseVersionLoose(softwareElement, "DiffFor");
-            var title = _configurationElementFactory.ParseAttributeStrict(softwareElement, "Title");
+            var version = _xElementParser.ParseVersionStrict(softwareElement, "Version");
+            var diffForVersion = _xElementParser.ParseVersionLoose(softwareElement, "DiffFor");
+            var title = _xElementParser.ParseAttributeStrict(softwareElement, "Title");
             
             //Add, remove, modify items
-            List<XElement> addItems = _configurationElementFactory.ParseElementsElements(softwareElement, "Add", "Item");
-            List<XElement> removeItems = _configurationElementFactory.ParseElementsElements(softwareElement, "Remove", "Item");
-            List<XElement> modifyItems = _configurationElementFactory.ParseElementsElements(softwareElement, "Modify", "Item");
+            List<XElement> addItems = _xElementParser.ParseElementsElements(softwareElement, "Add", "Item");
+            List<XElement> removeItems = _xElementParser.ParseElementsElements(softwareElement, "Remove", "Item");
+            List<XElement> modifyItems = _xElementParser.ParseElementsElements(softwareElement, "Modify", "Item");
 
-            List<XElement> hardwareElements = _configurationElementFactory.ParseElements(softwareElement, "Hardware");
-            List<XElement> specsElements = _configurationElementFactory.ParseElements(softwareElement, "Spec");
+            List<XElement> hardwareElements = _xElementParser.ParseElements(softwareElement, "Hardware");
+            List<XElement> specsElements = _xElementParser.ParseElements(softwareElement, "Spec");
             
             var software = new Software(softwareElement, addItems, removeItems, modifyItems)
             {

@@ -8,11 +8,11 @@ namespace Configuration.Generator.Factories;
 
 public class SpecFactory : ISpecFactory
 {
-    private readonly IXElementParser _configurationElementFactory;
+    private readonly IXElementParser _xElementParser;
 
-    public SpecFactory(IXElementParser configurationElementFactory)
+    public SpecFactory(IXElementParser xElementParser)
     {
-        _configurationElementFactory = configurationElementFactory ?? throw new System.ArgumentNullException(nameof(configurationElementFactory));
+        _xElementParser = xElementParser ?? throw new System.ArgumentNullException(nameof(xElementParser));
     }
 
     public List<Models.Spec> BuildSpecs(ICollection<XElement> specElements, List<SpecFile> specFiles)
@@ -22,8 +22,8 @@ public class SpecFactory : ISpecFactory
         foreach (XElement specElement in specElements)
         {
             //Spec id number and patch numbers
-            int id = _configurationElementFactory.ParseIntStrict(specElement, "Id");
-            var patchNoString = _configurationElementFactory.ParseAttributeLoose(specElement, "PatchNo");
+            int id = _xElementParser.ParseIntStrict(specElement, "Id");
+            var patchNoString = _xElementParser.ParseAttributeLoose(specElement, "PatchNo");
             if (!string.IsNullOrWhiteSpace(patchNoString))
             {
                 if (!int.TryParse(patchNoString, out int patchNo))
@@ -47,7 +47,7 @@ public class SpecFactory : ISpecFactory
             }
             else
             {
-                specs.AddRange(new OldSpecFactory(_configurationElementFactory).BuildSpecs([specElement], specFiles));
+                specs.AddRange(new OldSpecFactory(_xElementParser).BuildSpecs([specElement], specFiles));
             }
         }
 
