@@ -57,18 +57,18 @@ public class ConfigurationVariationGenerator : IConfigurationVariationGenerator
         bool denormalizeHardwares = false,
         bool allowUnauthorizedSpecs = false)
     {
-        var baseDoc = FileStore.Instance.XmlDeserializeUnsafe<BaseExtensions>(baseExtension);
+        var baseExtensions = FileStore.Instance.XmlDeserializeUnsafe<BaseExtensions>(baseExtension);
         if (denormalizeHardwares)
         {
-            _configurationVariationInheritor.DenormalizeHardwares(baseDoc.Softwares);
+            _configurationVariationInheritor.DenormalizeHardwares(baseExtensions.Softwares);
         }
 
-        var serializedHardwareVersionTypes = _hardwareConfigurationProvider.GetSerializedHardwareTypes(hardwareDoc);
-        var allHardwares = baseDoc.Softwares.SelectMany(sw => sw.Hardwares).ToList();
+        var hardwareVersionTypes = _hardwareConfigurationProvider.GetSerializedHardwareTypes(hardwareDoc);
+        var allHardwares = baseExtensions.Softwares.SelectMany(sw => sw.Hardwares).ToList();
 
-        _configurationMapper.MapTypeToVersion(serializedHardwareVersionTypes.Types, allHardwares);
+        _configurationMapper.MapTypeToVersion(hardwareVersionTypes.Types, allHardwares);
 
-        var orderedSoftwares = baseDoc
+        var orderedSoftwares = baseExtensions
             .Softwares
             .OrderBy(x => Version.Parse(x.Version))
             .ToList();
@@ -85,7 +85,7 @@ public class ConfigurationVariationGenerator : IConfigurationVariationGenerator
             _configurationMapper.MapHardwaresWithoutSpecIdToConfigurationVersions(orderedSoftwares, familyName);
 
         var existingConfigurationVersions = _configurationMapper
-            .MapHardwaresWithSpecIdToConfigurationVersions(orderedSoftwares, familyName, serializedHardwareVersionTypes,
+            .MapHardwaresWithSpecIdToConfigurationVersions(orderedSoftwares, familyName, hardwareVersionTypes,
                 allowUnauthorizedSpecs)
             .Concat(existingConfigurationVersionsWithoutSpecIds)
             .ToList();

@@ -4,9 +4,9 @@ namespace Configuration.Generator;
 
 public class HardwareSoftwarePair
 {
-    public HardwareSoftwarePair(string hardware, ISoftware software)
+    public HardwareSoftwarePair(string hardwareVersion, ISoftware software)
     {
-        HardwareVersion = hardware;
+        HardwareVersion = hardwareVersion;
         Software = software;
     }
 

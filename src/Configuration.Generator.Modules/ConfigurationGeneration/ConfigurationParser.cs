@@ -62,25 +62,25 @@ namespace Configuration.Generator
                 // Cache the resolved version for this software
                 parsedSoftwares.Add(new HardwareSoftwarePair(resolvedHardwareVersion, fixedSoftwares[softwareIterator]));
 
-                if (fixedSoftwares[softwareIterator].TryGetHardware(resolvedHardwareVersion, out var currentSoftwareVersion) && currentSoftwareVersion.HasExtends)
+                if (fixedSoftwares[softwareIterator].TryGetHardware(resolvedHardwareVersion, out var currentHardware) && currentHardware.HasExtends)
                 {
-                    foreach (var version in currentSoftwareVersion.Versions)
+                    foreach (var version in currentHardware.Versions)
                     {
                         // FmUltra :: 0.3, currently resolved FmUltra:05
                         // 0.3 defined, nothing to do
                         // v38 2000, resolved FmUltra:05, 0.2, inherit max possible FmUltra:05
                         if (_configurationFilter.SoftwaresContainHardware(fixedSoftwares, version, softwareIterator + 1))
                         {
-                            throw new InvalidConfigurationException($"Hardware '{version}' has already been defined, it cannot inherit {currentSoftwareVersion.Extends}.");
+                            throw new InvalidConfigurationException($"Hardware '{version}' has already been defined, it cannot inherit {currentHardware.Extends}.");
                         }
                     }
 
-                    if (!_configurationFilter.SoftwaresContainHardware(fixedSoftwares, currentSoftwareVersion.Extends, softwareIterator + 1))
+                    if (!_configurationFilter.SoftwaresContainHardware(fixedSoftwares, currentHardware.Extends, softwareIterator + 1))
                     {
-                        throw new InvalidConfigurationException("Cannot extend hardware '" + currentSoftwareVersion.Extends +
+                        throw new InvalidConfigurationException("Cannot extend hardware '" + currentHardware.Extends +
                                           "' since it has not been defined.");
                     }
-                    versionIterator = currentSoftwareVersion.Extends;
+                    versionIterator = currentHardware.Extends;
                 }
             }
 

@@ -42,17 +42,17 @@ namespace Configuration.Generator
 
             foreach (var element in rootElement.Descendants())
             {
-                foreach (var nodeName in requiredAttributes)
+                foreach (var attributeName in requiredAttributes)
                 {
-                    if (element.Attribute(nodeName) != null)
+                    if (element.Attribute(attributeName) != null)
                     {
-                        if (collections.TryGetValue(nodeName, out var collection))
+                        if (collections.TryGetValue(attributeName, out var collection))
                         {
                             collection.Add(element);
                         }
                         else
                         {
-                            collections.Add(nodeName, new List<XElement> { element });
+                            collections.Add(attributeName, new List<XElement> { element });
                         }
                     }
                 }

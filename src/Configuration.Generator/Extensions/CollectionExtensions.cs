@@ -11,14 +11,14 @@ public static class CollectionExtensions
         int count = (rawArray.Length + chunkSize - 1) / chunkSize;
         var splittedCollection = new System.Collections.ObjectModel.Collection<T[]>();
 
-        int parentLoopCounter = 0;
+        int sourceIndex = 0;
         for (int i = 0; i < count; i++)
         {
-            T[] newArray = new T[Math.Min(chunkSize, rawArray.Length - parentLoopCounter)];
+            T[] newArray = new T[Math.Min(chunkSize, rawArray.Length - sourceIndex)];
             for (int j = 0; j < newArray.Length; j++)
             {
-                newArray[j] = rawArray[parentLoopCounter];
-                parentLoopCounter++;
+                newArray[j] = rawArray[sourceIndex];
+                sourceIndex++;
             }
 
             splittedCollection.Add(newArray);

@@ -31,9 +31,9 @@ public class ConfigurationFamilyCreator : IConfigurationFamilyCreator
 
     public void SetFamilyHardwareTypes(FirmwareFamily firmwareFamily)
     {
-        XmlSerializer xsdSerializer = new XmlSerializer(typeof(HardwareVersionTypes));
+        XmlSerializer xmlSerializer = new XmlSerializer(typeof(HardwareVersionTypes));
         HardwareVersionTypes hardwareVersionTypes =
-            (HardwareVersionTypes) xsdSerializer.Deserialize(firmwareFamily.Documents.HardwareDoc.CreateReader());
+            (HardwareVersionTypes) xmlSerializer.Deserialize(firmwareFamily.Documents.HardwareDoc.CreateReader());
         firmwareFamily.HardwareTypes = hardwareVersionTypes.Types;
     }
 

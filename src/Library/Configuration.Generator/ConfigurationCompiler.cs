@@ -549,7 +549,7 @@ public class ConfigurationCompiler : IConfigurationCompiler
     /// <param name="specCustomer"></param>
     public void RemoveSpecCustomerFeatures(XElement baseRoot, string specCustomer)
     {
-        IEnumerable<XElement> omitEncryptionForParameter = baseRoot
+        IEnumerable<XElement> ioElementsNotShownForCustomer = baseRoot
             .DescendantsAndSelf()
             .Where(e =>
             {
@@ -562,7 +562,7 @@ public class ConfigurationCompiler : IConfigurationCompiler
             })
             .ToList();
 
-        foreach (XElement xElement in omitEncryptionForParameter)
+        foreach (XElement xElement in ioElementsNotShownForCustomer)
         {
             xElement.SetAttributeValue("Visible", false);
         }

@@ -253,7 +253,7 @@ public class ConfigurationProvider : IConfigurationProvider
         var baseExtension = _baseExtensionFactory.BuildBaseExtension(baseExtensionDoc.Root, family.Documents.SpecFiles, family.Documents.ExpFiles);
         var templatesDoc = new XDocument(family.Documents.TemplatesDoc);
 
-        var hardwareVersion2 = hardwareVersion.Version;
+        var hardwareVersionName = hardwareVersion.Version;
         var attributeListToBeFiltered = hardwareVersion.ParseAttributes();
 
         var filteredSoftwares = this._configurationCompiler.FilterValidSoftwares(baseExtension.Softwares, softwareVersion, ConfiguratorVersion);
@@ -262,15 +262,15 @@ public class ConfigurationProvider : IConfigurationProvider
         ICollection<XElement> modify;
         if (this._configurationSettings.InheritanceEnabled)
         {
-            var hardwareSoftwarePairs = this._configurationParser.ParseHardwareInheritanceHierarchy(filteredSoftwares, hardwareVersion2).ToList();
+            var hardwareSoftwarePairs = this._configurationParser.ParseHardwareInheritanceHierarchy(filteredSoftwares, hardwareVersionName).ToList();
             addRemoveItems = this._configurationCompiler.CollectAddRemoveItems(hardwareSoftwarePairs, specId);
         }
         else
         {
-            addRemoveItems = this._configurationCompiler.CollectAddRemoveItems(filteredSoftwares, hardwareVersion2, specId);
+            addRemoveItems = this._configurationCompiler.CollectAddRemoveItems(filteredSoftwares, hardwareVersionName, specId);
         }
         
-        modify = this._configurationCompiler.CollectModifyItems(filteredSoftwares, hardwareVersion2, specId);
+        modify = this._configurationCompiler.CollectModifyItems(filteredSoftwares, hardwareVersionName, specId);
         var addItems = this._configurationCompiler.SimplifyAddItems(addRemoveItems.add, true);
 
         var elementsWithGuid = baseDocumentCopy.Descendants().Where(d => (string?)d.Attribute("Guid") != null).ToList();
@@ -311,7 +311,7 @@ public class ConfigurationProvider : IConfigurationProvider
 
     private void AdaptWikiUrls(Shared.XmlModels.Configuration configuration, bool disableUrls)
     {
-        var hardwareType = AvailableHardwareTypes.FirstOrDefault(h => h.FmType.Equals(configuration.FmType))?.WikiUrl ?? string.Empty;
+        var hardwareWikiUrl = AvailableHardwareTypes.FirstOrDefault(h => h.FmType.Equals(configuration.FmType))?.WikiUrl ?? string.Empty;
 
         var uiControls = configuration.ViewConfigurations
             .SelectMany(x => x.UiControls)
@@ -319,7 +319,7 @@ public class ConfigurationProvider : IConfigurationProvider
 
         foreach (var control in uiControls)
         {
-            control.WikiUrl = disableUrls ? null : WikiUrlAdapter.Change(control.WikiUrl, hardwareType);
+            control.WikiUrl = disableUrls ? null : WikiUrlAdapter.Change(control.WikiUrl, hardwareWikiUrl);
         }
 
         var ioConfigurations = configuration.IoConfigurations
@@ -327,7 +327,7 @@ public class ConfigurationProvider : IConfigurationProvider
 
         foreach (var ioConfiguration in ioConfigurations)
         {
-            ioConfiguration.WikiUrl = disableUrls ? null : WikiUrlAdapter.Change(ioConfiguration.WikiUrl, hardwareType);
+            ioConfiguration.WikiUrl = disableUrls ? null : WikiUrlAdapter.Change(ioConfiguration.WikiUrl, hardwareWikiUrl);
         }
 
         var geozoneCollections = configuration.GeofencingConfigurations
@@ -336,7 +336,7 @@ public class ConfigurationProvider : IConfigurationProvider
 
         foreach (var geozoneCollection in geozoneCollections)
         {
-            geozoneCollection.WikiUrl = disableUrls ? null : WikiUrlAdapter.Change(geozoneCollection.WikiUrl, hardwareType);
+            geozoneCollection.WikiUrl = disableUrls ? null : WikiUrlAdapter.Change(geozoneCollection.WikiUrl, hardwareWikiUrl);
         }
     }
 
