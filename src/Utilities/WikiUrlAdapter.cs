@@ -11,7 +11,6 @@ public static class WikiUrlAdapter
         if (wikiUrl.Contains("FMB001", StringComparison.OrdinalIgnoreCase) || wikiUrl.Contains("FMB120", StringComparison.OrdinalIgnoreCase))
             return wikiUrl.Replace("FMB001_", deviceType, StringComparison.OrdinalIgnoreCase).Replace("FMB120_", deviceType, StringComparison.OrdinalIgnoreCase);
 
-        var url = wikiUrl.Replace("{CurrentDeviceUrl}", fmTypeUrl);
-        return url;
+        return wikiUrl.Replace("{CurrentDeviceUrl}", fmTypeUrl);
     }
 }

@@ -16,7 +16,6 @@ public static class VersionExtensions
             }
         }
 
-        var versionWithoutUndefinedNumbers = Version.Parse(string.Join(".", parts));
-        return versionWithoutUndefinedNumbers;
+        return Version.Parse(string.Join(".", parts));
     }
 }

@@ -19,8 +19,6 @@ public class BaseExtensionFactory : IBaseExtensionFactory
     public BaseExtension BuildBaseExtension(XElement baseExtensionsElement, List<SpecFile> specFiles, List<SpecFile> expFiles)
     {
         List<XElement> softwareElements = _xElementParser.ParseElements(baseExtensionsElement, "Software");
-        var extensions = new BaseExtension(_softwareFactory.BuildSoftwares(softwareElements, specFiles, expFiles));
-
-        return extensions;
+        return new BaseExtension(_softwareFactory.BuildSoftwares(softwareElements, specFiles, expFiles));
     }
 }

@@ -37,13 +37,13 @@ public class SpecFactory : ISpecFactory
                 if (specPatch == null)
                     throw new InvalidConfigurationException($"Unable to find spec id({id}) patch({patchNo})");
                 
-                var spec2 = new Models.Spec(specElement, specPatch.AddItems, specPatch.RemoveItems, specPatch.ModifyItems)
+                var spec = new Models.Spec(specElement, specPatch.AddItems, specPatch.RemoveItems, specPatch.ModifyItems)
                 {
                     Id = id,
                     PatchNo = patchNo,
                 };
 
-                specs.Add(spec2);
+                specs.Add(spec);
             }
             else
             {

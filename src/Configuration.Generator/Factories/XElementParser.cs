@@ -9,7 +9,7 @@ public class XElementParser : IXElementParser
 {
     public List<XElement> ParseElements(XElement element, string elementName)
     {
-        return element.            Elements(elementName).            ToList();
+        return element.Elements(elementName).ToList();
     }
 
     public List<XElement> ParseElementsElements(XElement element, string firstChildName, string secondChildName)
